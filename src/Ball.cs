@@ -3,6 +3,8 @@ using UnityEngine;
 public partial class Ball : MonoBehaviour
 {
     float speed = 30f, minSpeed = 20f, maxSpeed = 40f;
+    Rigidbody myRigidbody;
+    Transform myTransform;
     // Start is called before the first frame update
     void Start()
     {

@@ -5,6 +5,9 @@ public partial class BallBS : MonoBehaviour
     float speed = 20f;
     float minSpeed = 10f;
     float maxSpeed = 40f;
+    Rigidbody myRigidbody;
+    Transform myTransform;
+    float input;
     // Start is called before the first frame update
     void Start()
     {

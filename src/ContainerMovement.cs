@@ -3,6 +3,7 @@ using UnityEngine;
 public partial class ContainerMovement : MonoBehaviour
 {
     float speed = 15f;
+    Rigidbody containerRigidbody;
     // Start is called before the first frame update
     void Start()
     {

@@ -4,6 +4,9 @@ using UnityEngine.UI;
 
 public partial class GameClear : MonoBehaviour
 {
+    Transform myTransform;
+    bool isGameClear;
+    public Text gameClearMessage;
     // Start is called before the first frame update
     void Start()
     {

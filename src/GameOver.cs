@@ -4,6 +4,8 @@ using UnityEngine.UI;
 
 public partial class GameOver : MonoBehaviour
 {
+    bool isGameOver;
+    public Text gameOverMessage;
     // Update is called once per frame
     void Update()
     {

@@ -4,6 +4,8 @@ using UnityEngine.SceneManagement;
 
 public partial class GameStart : MonoBehaviour
 {
+    bool started;
+    public Text gameStartMessage;
     // Start is called before the first frame update
     void Start()
     {

@@ -3,6 +3,7 @@ using UnityEngine;
 public partial class ReversePlank : MonoBehaviour
 {
     float speed = 2000f;
+    Rigidbody myRigidbody;
     // Start is called before the first frame update
     void Start()
     {

@@ -4,6 +4,7 @@ public partial class ReversePlankBS : MonoBehaviour //値の計算
 {
     int direction = 1;
     float speed = 12f;
+    Rigidbody myRigidbody;
     // Start is called before the first frame update
     void Start()
     {

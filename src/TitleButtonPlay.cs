@@ -3,6 +3,7 @@ using UnityEngine.SceneManagement;
 
 public partial class TitleButtonPlay : MonoBehaviour
 {
+    public GameObject stageButtons, exitButtons;
     // Start is called before the first frame update
     void Start()
     {

@@ -3,6 +3,8 @@ using UnityEngine;
 public partial class WallParentWM : MonoBehaviour
 {
     float speed = 20f;
+    Rigidbody myRigidbody;
+    float input;
     // Start is called before the first frame update
     void Start()
     {

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class WallWM : MonoBehaviour
 {
+    bool isHit;
     // Start is called before the first frame update
     void Start()
     {
