@@ -68,6 +68,18 @@ public class JobTests : System.IDisposable
         Assert.Equal(expected.z, actual.z, 2);
     }
 
+    static void KeepsItsSpeed(Component ball) //Ball と BallWM の同じ速度の規則
+    {
+        Send(ball, "Start");
+        Equal(new Vector3(30, 30, 0), Velocity(ball));
+        ball.GetComponent<Rigidbody>().velocity = new Vector3(42.4f, 0, 0);
+        Send(ball, "Update");
+        Equal(new Vector3(39, 0, 0), Velocity(ball));
+        ball.GetComponent<Rigidbody>().velocity = new Vector3(0, 5, 0);
+        Send(ball, "Update");
+        Equal(new Vector3(0, 21, 0), Velocity(ball));
+    }
+
     static string Scene()
     {
         return SceneManager.GetActiveScene().name;
@@ -217,15 +229,7 @@ public class JobTests : System.IDisposable
     public void BallKeepsItsSpeedAndBouncesOffThePlank()
     {
         Ball ball = Make<Ball>("Ball", true);
-        Send(ball, "Start");
-        Equal(new Vector3(30, 30, 0), Velocity(ball));
-        ball.GetComponent<Rigidbody>().velocity = new Vector3(42.4f, 0, 0);
-        Send(ball, "Update");
-        Equal(new Vector3(39, 0, 0), Velocity(ball));
-        ball.GetComponent<Rigidbody>().velocity = new Vector3(0, 5, 0);
-        Send(ball, "Update");
-        Equal(new Vector3(0, 21, 0), Velocity(ball));
-
+        KeepsItsSpeed(ball);
         ball.transform.position = new Vector3(1, 1, 0);
         Hit(ball, "Wall");
         Equal(new Vector3(0, 21, 0), Velocity(ball));
@@ -259,16 +263,10 @@ public class JobTests : System.IDisposable
     public void WallMoveBallKeepsItsSpeedWithoutBounce()
     {
         BallWM ball = Make<BallWM>("Ball", true);
-        Send(ball, "Start");
-        Equal(new Vector3(30, 30, 0), Velocity(ball));
-        ball.GetComponent<Rigidbody>().velocity = new Vector3(5, 0, 0);
-        Send(ball, "Update");
-        Equal(new Vector3(21, 0, 0), Velocity(ball));
-        ball.GetComponent<Rigidbody>().velocity = new Vector3(0, -42.4f, 0);
-        Send(ball, "Update");
+        KeepsItsSpeed(ball);
         ball.transform.position = new Vector3(1, 1, 0);
         Hit(ball, "ReversePlank");
-        Equal(new Vector3(0, -39, 0), Velocity(ball));
+        Equal(new Vector3(0, 21, 0), Velocity(ball));
     }
 
     [Fact]
