@@ -16,6 +16,6 @@ public partial class WallParentWM : MonoBehaviour
     {
         this.input = Input.GetAxis("Vertical"); //値-１～１を読み取る
         this.myRigidbody.velocity = new Vector3(0, this.input * this.speed, 0); //リジットボディのベクトル速度に値×スピードを代入
-        this.transform.position = this.transform.position + new Vector3(0, this.input * speed, 0); //ポジションにベクトル値×速さを加算
+        this.transform.position = this.transform.position + new Vector3(0, this.input * speed * Time.deltaTime, 0); //ポジションにベクトル値×速さ×時間を加算
     }
 }

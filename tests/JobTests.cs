@@ -325,7 +325,10 @@ public class JobTests : System.IDisposable
         walls.transform.position = new Vector3(0, 1, 0);
         Send(walls, "Update");
         Equal(new Vector3(0, 10, 0), Velocity(walls));
-        Equal(new Vector3(0, 11, 0), walls.transform.position);
+        Equal(new Vector3(0, 1 + 10 / 60f, 0), walls.transform.position); // 1フレーム分だけ動く
+        Time.timeScale = 0;
+        Send(walls, "Update");
+        Equal(new Vector3(0, 1 + 10 / 60f, 0), walls.transform.position); // 一時停止中は動かない
     }
 
     [Fact]
