@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)] //スタンドインは静的な状態を持つ
 
-// ../shared/jobs.md の仕事ごとに一つ
+// ゲームの仕事ごとに一つ
 public class JobTests : System.IDisposable
 {
     int loads; //sceneLoaded の回数
