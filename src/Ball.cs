@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class Ball : MonoBehaviour
+public class Ball : MonoBehaviour
 {
     float speed = 30f, minSpeed = 20f, maxSpeed = 40f;
     Rigidbody myRigidbody;

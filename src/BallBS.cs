@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class BallBS : MonoBehaviour
+public class BallBS : MonoBehaviour
 {
     float speed = 20f;
     float minSpeed = 10f;

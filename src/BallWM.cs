@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class BallWM : MonoBehaviour
+public class BallWM : MonoBehaviour
 {
     float speed = 30f, minSpeed = 20f, maxSpeed = 40f;
     Rigidbody myRigidbody;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class ContainerMovement : MonoBehaviour
+public class ContainerMovement : MonoBehaviour
 {
     float speed = 15f;
     Rigidbody containerRigidbody;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public partial class GameClear : MonoBehaviour
+public class GameClear : MonoBehaviour
 {
     Transform myTransform;
     bool isGameClear;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public partial class GameOver : MonoBehaviour
+public class GameOver : MonoBehaviour
 {
     bool isGameOver;
     public Text gameOverMessage;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public partial class GameStart : MonoBehaviour
+public class GameStart : MonoBehaviour
 {
     bool started;
     public Text gameStartMessage;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class ReversePlank : MonoBehaviour
+public class ReversePlank : MonoBehaviour
 {
     float speed = 2000f;
     Rigidbody myRigidbody;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class ReversePlankBS : MonoBehaviour //値の計算
+public class ReversePlankBS : MonoBehaviour //値の計算
 {
     int direction = 1;
     float speed = 12f;

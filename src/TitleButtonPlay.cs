@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public partial class TitleButtonPlay : MonoBehaviour
+public class TitleButtonPlay : MonoBehaviour
 {
     public GameObject stageButtons, exitButtons;
     // Start is called before the first frame update

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class WallParentWM : MonoBehaviour
+public class WallParentWM : MonoBehaviour
 {
     float speed = 20f;
     Rigidbody myRigidbody;

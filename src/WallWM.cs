@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class WallWM : MonoBehaviour
+public class WallWM : MonoBehaviour
 {
     bool isHit;
     // Start is called before the first frame update
