@@ -5,12 +5,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)] //スタンドインは静的な状態を持つ
 
-// ゲームの仕事ごとに一つ
-public class JobTests : System.IDisposable
+// スクリプトの働きごとに一つ
+public class ScriptTests : System.IDisposable
 {
     int loads; //sceneLoaded の回数
 
-    public JobTests()
+    public ScriptTests()
     {
         Time.timeScale = 1f;
         Input.axes.Clear();
